@@ -1,0 +1,45 @@
+using TMPro;
+using UnityEngine;
+
+/// <summary>
+/// Shows this level's score and plays a bump animation when it changes.
+/// </summary>
+public class UpdateScoreText : MonoBehaviour
+{
+    [Header("GameController")]
+
+    public GameObject myGameController;
+
+
+    private int score;
+    private int scoreController;
+
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        if (myGameController == null)
+        {
+            myGameController = GameObject.FindGameObjectWithTag("MyGameController");
+        }
+
+         // scoreController starts at 0, so a starting score other than zero plays the animation on
+         // the first frame.
+         score = myGameController.GetComponent<MyGameController>().score;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+        gameObject.GetComponent<TextMeshProUGUI>().text = myGameController.GetComponent<MyGameController>().score.ToString();
+
+        score = myGameController.GetComponent<MyGameController>().score;
+
+        if (score != scoreController)
+        {
+            gameObject.GetComponent<Animator>().Play("ScoreTextAnimation");
+            scoreController = score;
+        }
+    }
+}
