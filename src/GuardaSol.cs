@@ -169,6 +169,7 @@ public class GuardaSol : MonoBehaviour
         if (vidaDoGuardaSol <= 0)
         {
             RemoveUmbrela();
+            vidaDoGuardaSol = 3;
         }
     }
 }

@@ -224,14 +224,7 @@ public class MyGameController : MonoBehaviour
                 StartCoroutine(GameWon());
                 stopChecker = true;
 
-                GameObject[] mesasParaPontuar = GameObject.FindGameObjectsWithTag("Mesa");
-
-                // Adds the table bonus to the persistent total per object tagged "Mesa", e.g. 3
-                // tables at 100 give +300.
-                for (int i = 0; i < mesasParaPontuar.Length; i++)
-                {
-                    persistentScore += scorePorMesas;
-                }
+                persistentScore += numeroDeMesas * scorePorMesas;
 
 
             }
@@ -289,8 +282,6 @@ public class MyGameController : MonoBehaviour
     {
 
         endScoreText.text = "Score = " + score.ToString("n0");
-        // The bonus shown uses numeroDeMesas, while the bonus actually added counts "Mesa" tagged
-        // objects, so the two can differ.
         gsEndScore.text = "+ " + (numeroDeMesas * scorePorMesas).ToString("n0");
         FinalScore.text = "Final = " + (score + (numeroDeMesas * scorePorMesas)).ToString("n0");
 
