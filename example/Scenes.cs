@@ -213,19 +213,19 @@ public static class Scenes
         finish.GetComponent<BoxCollider2D>().isTrigger = true;
 
         // Spawners
-        var aimed = Spawner("SpawnerMira", 0, 5, new Vector2(0, -1), 3);
+        var aimed = Spawner("SpawnerMira", 0, 5, new Vector2(0, -1), 4);
         aimed.rotateObject = Add<RotateObject>(aimed.gameObject);
-        aimed.rotateObject.minAngle = -40;
-        aimed.rotateObject.maxAngle = 40;
+        aimed.rotateObject.minAngle = -60;
+        aimed.rotateObject.maxAngle = 60;
         aimed.gaivota45 = gaivota45;
         aimed.gaivota90 = gaivota90;
         var lateral = Spawner("SpawnerLateral", -12, 2, new Vector2(1, 0), 4);
         lateral.spawnerLateral = true;
         lateral.gaivotaDefeca = horizontal;
-        var kamikazes = Spawner("SpawnerKamikaze", -12, -3, new Vector2(1, 0), 7);
+        var kamikazes = Spawner("SpawnerKamikaze", -12, -3, new Vector2(1, 0), 13);
         kamikazes.spawnerKamikaze = true;
         kamikazes.gaivotaKamikaze = kamikaze;
-        var splits = Spawner("SpawnerSplit", 8, 6, new Vector2(-.5f, -1), 9);
+        var splits = Spawner("SpawnerSplit", 12, 5, new Vector2(-1, -.5f), 12);
         splits.spawnerSplit = true;
         splits.gaivotaSplit = split;
         var powerUps = Spawner("SpawnerPowerUp", -12, 4, new Vector2(1, 0), 5);

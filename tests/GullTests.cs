@@ -11,16 +11,20 @@ public class GullTests : GameTest
     {
         Engine.LoadScene("Fase_01");
         var aimer = Spawner("SpawnerMira");
-        while (Find("Gaivota") == null) Engine.Run(0);
+        var angle = 0;
+        while (Find("Gaivota") == null)
+        {
+            angle = aimer.rotateObject.rotationToGo;
+            Engine.Run(0);
+        }
         var gull = Find("Gaivota");
-        var angle = aimer.rotateObject.rotationToGo;
         Vector2 expected = Quaternion.Euler(0, 0, angle) * new Vector2(0, -3);
         Assert.Equal(expected.x, gull.GetComponent<Rigidbody2D>().velocity.x, 3);
         Assert.Equal(angle > 1, gull.GetComponent<SpriteRenderer>().flipX);
         Assert.Equal(angle > 1 || angle < -1 ? "Gaivota45" : "Gaivota90", gull.name);
-        Assert.Equal(2.9f, aimer.spawnDelay, 3);
+        Assert.Equal(3.9f, aimer.spawnDelay, 3);
 
-        Engine.Run(6.2f);
+        Engine.Run(9.3f);
         var live = Engine.Live.ToList();
         Assert.Contains(live, g => g.GetComponent<GaivotaHorizontal>() != null);
         Assert.Contains(live, g => g.tag == "GaivotaKamikaze");
