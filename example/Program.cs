@@ -29,6 +29,7 @@ public static class Program
             var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
             if (words.Length == 0) continue;
             float.TryParse(words[^1], NumberStyles.Float, CultureInfo.InvariantCulture, out var number);
+            var scene = SceneManager.GetActiveScene().name;
             if (Keys.TryGetValue(words[0], out var key))
             {
                 Engine.Run(number, key);
@@ -40,6 +41,8 @@ public static class Program
                 Console.WriteLine("? " + line);
                 continue;
             }
+            // As in the engine, a scene that has just loaded is shown after its first frame.
+            if (SceneManager.GetActiveScene().name != scene) Engine.Run(0);
             Screen();
         }
     }

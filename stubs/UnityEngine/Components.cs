@@ -54,7 +54,7 @@ namespace UnityEngine
 
     public class Collision2D
     {
-        public readonly Collider2D collider;
+        readonly Collider2D collider;
         internal Collision2D(Collider2D other) => collider = other;
         public GameObject gameObject => collider.gameObject;
     }

@@ -26,6 +26,8 @@ namespace UnityEngine
         public static bool operator ==(Object a, Object b) => ReferenceEquals(Alive(a), Alive(b));
         public static bool operator !=(Object a, Object b) => !(a == b);
         static Object Alive(Object o) => o is null || o.destroyed ? null : o;
+        public override bool Equals(object other) => base.Equals(other);
+        public override int GetHashCode() => base.GetHashCode();
 
         public static GameObject Instantiate(GameObject original) => Engine.Clone(original);
 
@@ -147,7 +149,6 @@ namespace UnityEngine
         internal float localAngle;
 
         public Transform parent { get; private set; }
-        public int childCount => children.Count;
         public Transform GetChild(int index) => children[index];
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)
@@ -160,7 +161,7 @@ namespace UnityEngine
             if (worldPositionStays) SetPositionAndRotation(worldPosition, worldRotation);
         }
 
-        public Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
+        internal Vector3 lossyScale => parent == null ? localScale : Vector3.Scale(parent.lossyScale, localScale);
 
         public Vector3 position
         {
