@@ -180,7 +180,7 @@ public static class Scenes
             guardaSol.quebrando = Clips("guardaSolQuebrando", 1)[0];
             guardaSol.abrindo = Clips("guardaSolAbrindo", 1)[0];
             guardaSol.spriteBatatas = Enumerable.Range(0, 4).Select(n => Sprite("batatas" + n)).ToArray();
-            guardaSol.batatas = Make("Batatas", parent: mesa.transform);
+            guardaSol.batatas = Make("BatatasDaMesa", parent: mesa.transform);
             Add<SpriteRenderer>(guardaSol.batatas);
             guardaSol.guardaSolChildren = Make("GuardaSol", parent: mesa.transform, y: 1.3f);
             Add<SpriteRenderer>(guardaSol.guardaSolChildren).sprite = Sprite("guardaSol");

@@ -12,17 +12,11 @@ public class ObjectShooter : MonoBehaviour
 
     public void UltmateOnly()
     {
-        Vector2 worldShootDirection = relativeToRotation ? (Vector2)(Quaternion.Euler(0f, 0f, transform.eulerAngles.z) * shootDirection) : shootDirection;
+        Vector2 direction = relativeToRotation ? (Vector2)(Quaternion.Euler(0f, 0f, transform.eulerAngles.z) * shootDirection) : shootDirection;
 
-        GameObject newObject = Instantiate(prefabToSpawn);
-        newObject.transform.position = transform.position;
-        newObject.transform.eulerAngles = new Vector3(0f, 0f, Utils.Angle(worldShootDirection));
+        GameObject newObject = Instantiate(prefabToSpawn, transform.position, Quaternion.Euler(0f, 0f, Utils.Angle(direction)));
 
-        Rigidbody2D otherRigidbody = newObject.GetComponent<Rigidbody2D>();
-
-        if (otherRigidbody != null)
-        {
-            otherRigidbody.AddForce(worldShootDirection * shootSpeed, ForceMode2D.Impulse);
-        }
+        Rigidbody2D rb = newObject.GetComponent<Rigidbody2D>();
+        if (rb != null) rb.AddForce(direction * shootSpeed, ForceMode2D.Impulse);
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -72,7 +73,8 @@ public class ThrowTests : GameTest
         Assert.InRange(Controller.progressToUlt, 0, .01f);
         Assert.False(bar.qButton.activeSelf);
         Engine.Run(1.6f);
-        Assert.Equal(5, All("TiroUltimate").Length);
+        var pieces = All("TiroUltimate").Where(t => t != special).Select(t => t.GetComponent<Rigidbody2D>().velocity);
+        Assert.Equal(4, pieces.Select(v => (MathF.Round(v.x), MathF.Round(v.y))).Distinct().Count());
         Assert.False(special.GetComponent<SpriteRenderer>().enabled);
     }
 
