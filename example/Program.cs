@@ -76,7 +76,10 @@ public static class Program
         int Count(params string[] tags) => live.Count(g => tags.Contains(g.tag));
         Console.WriteLine($"== {SceneManager.GetActiveScene().name}  t={Time.time:0.0}");
         var texts = live.Select(g => g.GetComponent<TextMeshProUGUI>()).Where(t => t != null && !string.IsNullOrEmpty(t.text));
-        Console.WriteLine("   " + string.Join(" | ", texts.Select(t => t.name + ": " + t.text)));
+        if (texts.Any()) Console.WriteLine("   " + string.Join(" | ", texts.Select(t => t.name + ": " + t.text)));
+        var settings = Scenes.Menu == null ? null : Scenes.Menu.GetComponent<SettingsMenu>();
+        if (settings != null && settings.musicMixer.GetFloat("MasterVolume", out var music) | settings.vfxMixer.GetFloat("VFXVolume", out var effects))
+            Console.WriteLine($"   MasterVolume {music}  VFXVolume {effects}");
         var player = GameObject.FindGameObjectWithTag("Player");
         if (player == null) return;
         Console.WriteLine($"   player x={player.transform.position.x:0.0}  gulls {Count("Gaivota", "GaivotaKamikaze")}  droppings {Count("Coco")}  potatoes {Count("Tiro", "TiroUltimate")}");

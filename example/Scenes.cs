@@ -15,6 +15,9 @@ public static class Scenes
     /// <summary>The menu object whose methods the buttons and sliders call.</summary>
     public static GameObject Menu;
 
+    // Mixers are assets: they outlive the scenes.
+    static readonly AudioMixer Music = new AudioMixer { name = "Music" }, Effects = new AudioMixer { name = "VFX" };
+
     public static void Register()
     {
         Engine.Scenes["MainMenu"] = MainMenu;
@@ -37,8 +40,8 @@ public static class Scenes
         menu.mainAudioSource = Add<AudioSource>(Menu);
         Add<CreditButton>(Menu);
         var settings = Add<SettingsMenu>(Menu);
-        settings.musicMixer = new AudioMixer { name = "Music" };
-        settings.vfxMixer = new AudioMixer { name = "VFX" };
+        settings.musicMixer = Music;
+        settings.vfxMixer = Effects;
     }
 
     static void Level(string next, bool tutorial)
