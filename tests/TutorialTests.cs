@@ -12,7 +12,7 @@ public class TutorialTests : GameTest
         var tutorial = Engine.Live.Select(g => g.GetComponent<TutorialController>()).First(t => t != null);
         Assert.Empty(All("Gaivota"));
 
-        (string key, float seconds, GameObject hint, string next)[] steps =
+        (string key, float walk, GameObject hint, string next)[] steps =
         {
             ("left", 0, tutorial.leftButton, "seta da direita"),
             ("right", 0, tutorial.rightButton, "na mesa"),
@@ -27,7 +27,7 @@ public class TutorialTests : GameTest
             Assert.False(hint.activeSelf);
             Assert.Contains(next, tutorial.tutorialPanelText.text);
         }
-        Assert.True(Find<GuardaSol>("Mesa") != null && All("Mesa").Count(m => m.GetComponent<GuardaSol>().comGuardaSol) == 1);
+        Assert.Single(All("Mesa"), m => m.GetComponent<GuardaSol>().comGuardaSol);
 
         Press(KeyCode.Space);
         Assert.False(tutorial.spaceButton.activeSelf);
