@@ -95,8 +95,7 @@ public static class Scenes
         gaivotaHorizontal.poopSounds = Clips("cocoSaindo", 2);
         gaivotaHorizontal.comendoNoAr = Clips("comendoNoAr", 2);
         var check = Make("CheckAboveTable", parent: horizontal.transform, y: -.4f);
-        Add<BoxCollider2D>(check).size = new Vector2(.2f, .2f);
-        check.GetComponent<BoxCollider2D>().isTrigger = true;
+        Trigger(check, .2f, .2f);
         Add<CheckAboveTable>(check);
 
         var powerUp = Engine.Prefab("PowerUp");
@@ -175,8 +174,7 @@ public static class Scenes
         for (int i = 0; i < 3; i++)
         {
             var mesa = Make("Mesa" + i, "Mesa", x: -5 + 5 * i, y: -3);
-            Add<BoxCollider2D>(mesa).size = new Vector2(1.5f, 1.5f);
-            mesa.GetComponent<BoxCollider2D>().isTrigger = true;
+            Trigger(mesa, 1.5f, 1.5f);
             Add<AudioSource>(mesa);
             var guardaSol = Add<GuardaSol>(mesa);
             guardaSol.gaivotasBatendo = Clips("gaivotaBatendo", 2);
@@ -191,18 +189,15 @@ public static class Scenes
             guardaSol.animator.AddEvent("comGuardaSol", "AnimationEventTakeUmbrelaOff", .5f, false);
             Add<Umbrela>(guardaSol.guardaSolChildren);
             guardaSol.guardaSolCollision = Make("GuardaSolCollision", "MesaCollision", mesa.transform, y: 1.25f);
-            Add<BoxCollider2D>(guardaSol.guardaSolCollision).size = new Vector2(2.5f, 1);
-            guardaSol.guardaSolCollision.GetComponent<BoxCollider2D>().isTrigger = true;
+            Trigger(guardaSol.guardaSolCollision, 2.5f, 1);
             Add<GuardaSolCollision>(guardaSol.guardaSolCollision).parent = mesa;
             guardaSol.guardaSolCollision.SetActive(false);
             guardaSol.aboveMesaTrigger = Make("AboveTable", "AboveTable", mesa.transform, y: 3.5f);
-            Add<BoxCollider2D>(guardaSol.aboveMesaTrigger).size = new Vector2(1.5f, 5);
-            guardaSol.aboveMesaTrigger.GetComponent<BoxCollider2D>().isTrigger = true;
+            Trigger(guardaSol.aboveMesaTrigger, 1.5f, 5);
         }
 
         var carrinho = Make("Carrinho", "Carrinho", x: 8, y: -3);
-        Add<BoxCollider2D>(carrinho).size = new Vector2(1.5f, 1.5f);
-        carrinho.GetComponent<BoxCollider2D>().isTrigger = true;
+        Trigger(carrinho, 1.5f, 1.5f);
         Add<AudioSource>(carrinho);
         var cart = Add<Carrinho>(carrinho);
         cart.sprites = Enumerable.Range(0, 5).Select(n => Sprite("carrinho" + n)).ToArray();
@@ -212,8 +207,7 @@ public static class Scenes
         Add<Animator>(cartSprite);
 
         var finish = Make("Finish", "Finish", y: -5.5f);
-        Add<BoxCollider2D>(finish).size = new Vector2(60, 1);
-        finish.GetComponent<BoxCollider2D>().isTrigger = true;
+        Trigger(finish, 60, 1);
 
         // Spawners
         var aimed = Spawner("SpawnerMira", 0, 5, new Vector2(0, -1), 4);
@@ -329,6 +323,13 @@ public static class Scenes
         if (parent != null) gameObject.transform.SetParent(parent, false);
         gameObject.transform.localPosition = new Vector3(x, y, 0);
         return gameObject;
+    }
+
+    static void Trigger(GameObject gameObject, float width, float height)
+    {
+        var box = Add<BoxCollider2D>(gameObject);
+        box.size = new Vector2(width, height);
+        box.isTrigger = true;
     }
 
     static T Add<T>(GameObject gameObject) where T : Component => gameObject.AddComponent<T>();
