@@ -42,6 +42,13 @@ public abstract class GameTest : IDisposable
     protected static PlayerShotSpawner Shooter => Named("ShotSpawner").GetComponent<PlayerShotSpawner>();
     protected static GameObject Coco => Spawner("SpawnerLateral").gaivotaDefeca.GetComponent<GaivotaHorizontal>().cocoPrefab;
 
+    /// <summary>Drops a gull or a dropping onto the table (or umbrella) below x and lets it land.</summary>
+    protected static void HitFromAbove(GameObject prefab, float x = 0)
+    {
+        Place(prefab, x, 0, 0, -3);
+        Engine.Run(.6f);
+    }
+
     protected static GameObject Place(GameObject prefab, float x, float y, float vx = 0, float vy = 0)
     {
         var copy = UnityEngine.Object.Instantiate(prefab);

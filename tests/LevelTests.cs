@@ -11,8 +11,7 @@ public class LevelTests : GameTest
     {
         for (int i = 0; i < 3; i++)
         {
-            Place(Spawner("SpawnerMira").gaivota90, x, 0, 0, -3);
-            Engine.Run(.6f);
+            HitFromAbove(Spawner("SpawnerMira").gaivota90, x);
         }
     }
 

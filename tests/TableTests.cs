@@ -13,12 +13,6 @@ public class TableTests : GameTest
         return Named("Mesa1").GetComponent<GuardaSol>();
     }
 
-    static void HitFromAbove(GameObject prefab)
-    {
-        Place(prefab, 0, 0, 0, -3);
-        Engine.Run(.6f);
-    }
-
     [Fact]
     public void AnUmbrellaTakesThreeHitsThenTheTableLosesLifeAndBreaksOnce()
     {
