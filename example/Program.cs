@@ -82,7 +82,9 @@ public static class Program
             Console.WriteLine($"   MasterVolume {music}  VFXVolume {effects}");
         var player = GameObject.FindGameObjectWithTag("Player");
         if (player == null) return;
-        Console.WriteLine($"   player x={player.transform.position.x:0.0}  gulls {Count("Gaivota", "GaivotaKamikaze")}  droppings {Count("Coco")}  potatoes {Count("Tiro", "TiroUltimate")}");
+        var powerUp = live.FirstOrDefault(g => g.CompareTag("PowerUP"));
+        Console.WriteLine($"   player x={player.transform.position.x:0.0}  gulls {Count("Gaivota", "GaivotaKamikaze")}  droppings {Count("Coco")}  potatoes {Count("Tiro", "TiroUltimate")}"
+            + (powerUp == null ? "" : $"  power-up x={powerUp.transform.position.x:0.0}"));
         var tables = GameObject.FindGameObjectsWithTag("Mesa").Select(m => m.GetComponent<GuardaSol>())
             .Select(m => m.name + " " + m.batatas.GetComponent<SpriteRenderer>().sprite?.name + (m.guardaSolChildren.GetComponent<SpriteRenderer>().enabled ? " +guarda-sol" : ""));
         var cart = GameObject.FindGameObjectWithTag("Carrinho").GetComponentInChildren<SpriteRenderer>().sprite;

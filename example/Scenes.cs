@@ -225,7 +225,7 @@ public static class Scenes
         var splits = Spawner("SpawnerSplit", 12, 5, new Vector2(-1, -.5f), 12);
         splits.spawnerSplit = true;
         splits.gaivotaSplit = split;
-        var powerUps = Spawner("SpawnerPowerUp", -12, 4, new Vector2(1, 0), 5);
+        var powerUps = Spawner("SpawnerPowerUp", -12, 2.5f, new Vector2(1, 0), 5);
         powerUps.spawnerPowerUP = true;
         powerUps.powerUP = powerUp;
         powerUps.shootSpeed = 2;

@@ -44,9 +44,11 @@ public class ThrowTests : GameTest
         Engine.Run(.5f);
         Assert.True(potato == null && coco == null);
 
+        Spawner("SpawnerPowerUp").DelayedSpawn();
+        var powerUp = Find("PowerUP");
+        Engine.Run(5.3f);
         Press(KeyCode.Space);
-        var powerUp = Place(Spawner("SpawnerPowerUp").powerUP, Find("Tiro").transform.position.x + .2f, -.5f);
-        Engine.Run(.5f);
+        Engine.Run(1);
         Assert.True(powerUp == null);
         Assert.Empty(All("Tiro"));
         Assert.Equal(3, Player.numeroDeGuardaSois);
