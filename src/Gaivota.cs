@@ -43,9 +43,9 @@ public class Gaivota : MonoBehaviour
 
         // Shrinks at 0.65 per second on each axis, so a unit scale reaches zero in about 1.5
         // seconds. It is applied only once dead.
-        localScaleX -= .65f * Time.deltaTime;
-        localScaleY -= .65f * Time.deltaTime;
-        localScaleZ -= .65f * Time.deltaTime;
+        localScaleX = Mathf.Max(0f, localScaleX - .65f * Time.deltaTime);
+        localScaleY = Mathf.Max(0f, localScaleY - .65f * Time.deltaTime);
+        localScaleZ = Mathf.Max(0f, localScaleZ - .65f * Time.deltaTime);
 
         if (dead)
         {

@@ -47,11 +47,11 @@ public class GaivotaHorizontal : MonoBehaviour
         float scalez = transform.localScale.z;
 
         // The scale is worked out every frame but only written once dead; at 0.65 per second a
-        // scale of 1 reaches zero after about 1.5 seconds and then goes negative until the object
-        // is destroyed.
-        scalex -= 0.65f * Time.deltaTime;
-        scaley -= 0.65f * Time.deltaTime;
-        scalez -= 0.65f * Time.deltaTime;
+        // scale of 1 reaches zero after about 1.5 seconds and then stays there until the object is
+        // destroyed.
+        scalex = Mathf.Max(0f, scalex - 0.65f * Time.deltaTime);
+        scaley = Mathf.Max(0f, scaley - 0.65f * Time.deltaTime);
+        scalez = Mathf.Max(0f, scalez - 0.65f * Time.deltaTime);
 
         if (dead == true)
         {

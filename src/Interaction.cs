@@ -91,7 +91,7 @@ public class Interaction : MonoBehaviour
         if(noRaioDoCarrinho == true && Input.GetKeyDown(KeyCode.E) && carrinho.GetComponent<Carrinho>().numberOfPotatosInCart > 0 && numberOfPotatos < maxNumberOfPotatos)
         {
             // Number of potatoes used to complete player inventory;
-            int usedPotatoes = maxNumberOfPotatos - numberOfPotatos;
+            int usedPotatoes = Mathf.Min(maxNumberOfPotatos - numberOfPotatos, carrinho.GetComponent<Carrinho>().numberOfPotatosInCart);
             carrinho.GetComponent<Carrinho>().numberOfPotatosInCart = carrinho.GetComponent<Carrinho>().numberOfPotatosInCart - usedPotatoes;
             numberOfPotatos = numberOfPotatos + usedPotatoes;
 

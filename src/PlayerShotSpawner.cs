@@ -107,7 +107,7 @@ public class PlayerShotSpawner : MonoBehaviour
             thisAudio.Play();
 
         }
-        else if (Input.GetKeyDown(KeyCode.Space) && playerParent.GetComponent<Interaction>().numberOfPotatos <= 0)
+        else if (Input.GetKeyDown(keyToPress) && playerParent.GetComponent<Interaction>().numberOfPotatos <= 0)
         {
             int sorteio = UnityEngine.Random.Range(0, negandoMunition.Length);
             thisAudio.clip = negandoMunition[sorteio];

@@ -91,5 +91,10 @@ public class TableTests : GameTest
             return cart.GetComponentInChildren<SpriteRenderer>().sprite?.name;
         });
         Assert.Equal(new[] { "carrinho4", "carrinho3", "carrinho2", "carrinho1", "carrinho0", "carrinho0", null }, sprites);
+
+        cart.numberOfPotatosInCart = 2;
+        Player.numberOfPotatos = 0;
+        Press(KeyCode.E);
+        Assert.Equal((2, 0), (Player.numberOfPotatos, cart.numberOfPotatosInCart));
     }
 }
