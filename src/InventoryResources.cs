@@ -10,10 +10,10 @@ public class InventoryResources : ScriptableObject
 
 	public String[] GetResourceTypes(){
 		// Returns a new array, so callers can change it without touching resourcesTypes.
-		String[] reurnArray = new String[resourcesTypes.Count];
+		String[] returnArray = new String[resourcesTypes.Count];
 		for(int i=0 ; i < resourcesTypes.Count ; i++){
-			reurnArray[i] = resourcesTypes[i];
+			returnArray[i] = resourcesTypes[i];
 		}
-		return reurnArray;
+		return returnArray;
 	}
 }

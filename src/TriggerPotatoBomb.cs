@@ -7,12 +7,12 @@ using System.Collections;
 /// </summary>
 public class TriggerPotatoBomb : MonoBehaviour
 {
-    private ObjectShooter reference;
+    private ObjectShooter objectShooter;
     private SpriteRenderer parent;
     public float timeToSpawn;
     void Start()
     {
-        reference = gameObject.GetComponent<ObjectShooter>();
+        objectShooter = gameObject.GetComponent<ObjectShooter>();
         StartCoroutine(ExplodeInPotatos());
 
         parent = gameObject.GetComponentInParent<SpriteRenderer>();
@@ -21,7 +21,7 @@ public class TriggerPotatoBomb : MonoBehaviour
     IEnumerator ExplodeInPotatos()
     {
         yield return new WaitForSeconds(timeToSpawn);
-        reference.UltmateOnly();
+        objectShooter.UltmateOnly();
         parent.enabled = false;
     }
 

@@ -19,7 +19,7 @@ public class UltimateBar : MonoBehaviour
     [Header("Tutorial")]
     public GameObject qButton;
     public bool isFirstTimeUlt;
-    private bool toggle =false;
+    private bool isQButtonShown =false;
 
 
 
@@ -57,10 +57,10 @@ public class UltimateBar : MonoBehaviour
 
             // Hides the Q hint only after it has been shown once, on the first drain after the
             // first full bar.
-            if (toggle)
+            if (isQButtonShown)
             {
                 qButton.SetActive(false);
-                toggle = false;
+                isQButtonShown = false;
             }
 
             neverDoneAnimation = true;
@@ -89,7 +89,7 @@ public class UltimateBar : MonoBehaviour
                     Debug.Log("Ativou");
 
                     isFirstTimeUlt = false;
-                    toggle = true;
+                    isQButtonShown = true;
                 }
 
             }

@@ -12,7 +12,7 @@ public class UpdateScoreText : MonoBehaviour
 
 
     private int score;
-    private int scoreController;
+    private int shownScore;
 
 
     // Start is called before the first frame update
@@ -23,7 +23,7 @@ public class UpdateScoreText : MonoBehaviour
             myGameController = GameObject.FindGameObjectWithTag("MyGameController");
         }
 
-         // scoreController starts at 0, so a starting score other than zero plays the animation on
+         // shownScore starts at 0, so a starting score other than zero plays the animation on
          // the first frame.
          score = myGameController.GetComponent<MyGameController>().score;
     }
@@ -36,10 +36,10 @@ public class UpdateScoreText : MonoBehaviour
 
         score = myGameController.GetComponent<MyGameController>().score;
 
-        if (score != scoreController)
+        if (score != shownScore)
         {
             gameObject.GetComponent<Animator>().Play("ScoreTextAnimation");
-            scoreController = score;
+            shownScore = score;
         }
     }
 }
