@@ -40,7 +40,7 @@ public class GaivotaCoco : MonoBehaviour
         {
             // Stops the dropping and plays CocoEnd, then removes it 0.7 seconds later so the
             // animation can finish.
-            animator.GetComponent<Animator>().Play("CocoEnd");
+            animator.Play("CocoEnd");
 
             var rb2d = gameObject.GetComponent<Rigidbody2D>();
 
@@ -51,7 +51,7 @@ public class GaivotaCoco : MonoBehaviour
 
         if (other.tag == "MesaCollision" || other.tag == "Mesa")
         {
-            animator.GetComponent<Animator>().Play("CocoEnd");
+            animator.Play("CocoEnd");
             var soundChoice = Random.Range(0, cocoEspatifando.Length);
             audioSource.clip = cocoEspatifando[soundChoice];
             audioSource.Play();

@@ -114,7 +114,7 @@ public class GaivotaSpawner : MonoBehaviour
                 isSpawnStoped = true;
             }
 
-            else if (rotateObject.GetComponent<RotateObject>().rotationToGo > 1)
+            else if (rotateObject.rotationToGo > 1)
             {
                 var newGameObject = Instantiate(gaivota45);
                 newGameObject.transform.localScale = new Vector3(gaivota45x, gaivota45y, 1);
@@ -129,7 +129,7 @@ public class GaivotaSpawner : MonoBehaviour
                     rb.AddForce(direction * shootSpeed, ForceMode2D.Impulse);
                 }
             }
-            else if (rotateObject.GetComponent<RotateObject>().rotationToGo < -1)
+            else if (rotateObject.rotationToGo < -1)
             {
                 var newGameObject = Instantiate(gaivota45);
                 newGameObject.transform.localScale = new Vector3(gaivota45x, gaivota45y, 1);

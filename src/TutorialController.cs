@@ -98,7 +98,7 @@ public class TutorialController : MonoBehaviour
 
             tutorialPanelText.text = "Agora precione espaço para tacar batatas e afastar as gaivotas! Boa sorte";
 
-            if ((Input.GetKeyDown(KeyCode.Space)))
+            if (Input.GetKeyDown(KeyCode.Space))
             {
                 spaceButton.SetActive(false);
                 etapa = 5;
