@@ -44,7 +44,7 @@ public class GaivotaCoco : MonoBehaviour
 
             var rb2d = gameObject.GetComponent<Rigidbody2D>();
 
-            rb2d.velocity = new Vector2(0, 0);
+            rb2d.velocity = Vector2.zero;
 
             Invoke("DestroyMe", .7f);
         }
@@ -59,7 +59,7 @@ public class GaivotaCoco : MonoBehaviour
 
             var rb2d = gameObject.GetComponent<Rigidbody2D>();
 
-            rb2d.velocity = new Vector2(0, 0);
+            rb2d.velocity = Vector2.zero;
             // No gravity and no collider, so the splat stays in place and raises no more triggers
             // while CocoEnd plays.
             rb2d.gravityScale = 0;

@@ -149,7 +149,7 @@ public class GaivotaHorizontal : MonoBehaviour
 
             // The dropping appears at the first child's position, so the prefab needs that child.
             Vector3 pos = gameObject.transform.GetChild(0).position;
-            Instantiate(cocoPrefab, pos, Quaternion.Euler(0, 0, 0));
+            Instantiate(cocoPrefab, pos, Quaternion.identity);
 
         
             counter++;

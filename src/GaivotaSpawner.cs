@@ -100,7 +100,7 @@ public class GaivotaSpawner : MonoBehaviour
             else if (spawnerPowerUP)
             {
                 var newGameObject = Instantiate(powerUP);
-                newGameObject.transform.localScale = new Vector3(1, 1, 1);
+                newGameObject.transform.localScale = Vector3.one;
                 newGameObject.transform.position = transform.position;
 
                 Rigidbody2D rb = newGameObject.GetComponent<Rigidbody2D>();

@@ -143,7 +143,7 @@ namespace UnityEngine
     {
         internal readonly List<Transform> children = new List<Transform>();
         public Vector3 localPosition;
-        public Vector3 localScale = new Vector3(1, 1, 1);
+        public Vector3 localScale = Vector3.one;
         internal float localAngle;
 
         public Transform parent { get; private set; }
